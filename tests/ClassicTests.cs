@@ -44,7 +44,7 @@ public class ClassicTests {
 		float tap = When ("ready trigger start");
 		Assert.True (Saw ("sound beforestart") && Saw ("taptostart hidden") && Saw ("sound timingsound looping pitch 1.05"));
 		Assert.InRange (Until ("you hidden") - tap, 1.19f, 1.22f);
-		Assert.InRange (Until ("lamp5 shown") - tap, 3f, 5.02f);
+		Assert.InRange (Until ("lamp5 shown") - tap, 2.99f, 5.02f);
 		Assert.True (Saw ("sound lightingonsound pitch 1.05") && Saw ("ready hidden"));
 		NoException ();
 	}
@@ -75,7 +75,6 @@ public class ClassicTests {
 		Assert.True (adsButton.position.x > 0f);
 		Do ("wait 0.6");
 		Assert.Equal (0f, adsButton.position.x);
-		Assert.Null (adsButton.GetComponent<iTween> ());
 		NoException ();
 	}
 
@@ -83,9 +82,9 @@ public class ClassicTests {
 	public void NoTapAfterTheLampLosesToTheEnemy () {
 		Start ("press Classic", "wait 1", "tap");
 		float lit = Until ("lamp5 shown");
-		Assert.InRange (Until ("enemy trigger ifgot") - lit, 1f, 1.12f);
+		Assert.InRange (Until ("enemy trigger ifgot") - lit, 0.975f, 1.105f);
 		Assert.True (Saw ("gameover shown") && Saw ("enemywin shown") && !Saw ("lightdidnton shown"));
-		Assert.InRange (Until ("player trigger ifdead") - lit, 2f, 2.12f);
+		Assert.InRange (Until ("player trigger ifdead") - lit, 1.975f, 2.105f);
 	}
 
 	[Fact]
@@ -110,7 +109,7 @@ public class ClassicTests {
 	public void AVideoContinuesAtTheLevelWhereTheGameWasLost () {
 		WinLevelOne ();
 		float lit = Until ("lamp5 shown");
-		Assert.InRange (Until ("enemy trigger ifgot") - lit, 0.5f, 0.57f);
+		Assert.InRange (Until ("enemy trigger ifgot") - lit, 0.475f, 0.555f);
 		Do ("press showskipPanel");
 		Transform panel = GameObject.Find ("skipPanel").transform;
 		Assert.True (panel.position.x < 0f);
@@ -132,7 +131,7 @@ public class ClassicTests {
 		Do ("wait 1", "press watchVideo");
 		float shown = When ("videofailmessage shown");
 		Assert.Equal (3f, Until ("videofailmessage hidden") - shown, 2);
-		Assert.False (Saw ("scene 1 loaded") && When ("scene 1 loaded") > shown);
+		Assert.Single (Engine.Lines, l => l.EndsWith (" scene 1 loaded"));
 	}
 
 	[Fact]

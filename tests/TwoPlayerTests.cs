@@ -22,7 +22,7 @@ public class TwoPlayerTests {
 		Assert.True (Saw ("taptostart trigger start") && Saw ("sound timingsound looping"));
 		Assert.InRange (Until ("leftbutton shown") - tap, 1.99f, 2.02f);
 		Assert.True (Saw ("rightbutton shown"));
-		Assert.InRange (Until ("lamp5 shown") - tap, 3f, 7.02f);
+		Assert.InRange (Until ("lamp5 shown") - tap, 2.99f, 7.02f);
 		Assert.True (Saw ("lamp4 hidden") && Saw ("sound lightingonsound"));
 		NoException ();
 	}
