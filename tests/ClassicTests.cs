@@ -91,8 +91,7 @@ public class ClassicTests {
 	public void AnAdShowsAfterGameOver () {
 		float over = LoseToTheEnemy ();
 		Do ("wait 1.6");
-		string ad = Saw ("ad interstitial shown") ? "ad interstitial shown" : "ad banner shown";
-		Assert.InRange (When (ad) - over, 1.49f, 1.52f);
+		Assert.InRange (AdShown () - over, 1.49f, 1.52f);
 	}
 
 	[Fact]
@@ -116,7 +115,7 @@ public class ClassicTests {
 		Do ("wait 1");
 		Assert.Equal (0f, panel.position.x);
 		Do ("press hideskipPanel", "press showskipPanel", "press watchVideo");
-		Assert.Equal (2, Engine.Lines.Count (l => l.EndsWith (" skipPanel hidden")));
+		Assert.Equal (2, Count ("skipPanel hidden"));
 		Assert.True (Saw ("ad rewardedVideo shown"));
 		float reload = Until ("levelnumber text LEVEL2");
 		Assert.True (When ("level" + PlayerPrefs.GetInt ("nextlevelnumber", 0) + "(Clone) created") >= reload);
@@ -131,7 +130,7 @@ public class ClassicTests {
 		Do ("wait 1", "press watchVideo");
 		float shown = When ("videofailmessage shown");
 		Assert.Equal (3f, Until ("videofailmessage hidden") - shown, 2);
-		Assert.Single (Engine.Lines, l => l.EndsWith (" scene 1 loaded"));
+		Assert.Equal (1, Count ("scene 1 loaded"));
 	}
 
 	[Fact]

@@ -27,7 +27,16 @@ static class Game {
 	}
 
 	public static bool Saw (string what) {
-		return Engine.Lines.Any (l => l.EndsWith (" " + what));
+		return Count (what) > 0;
+	}
+
+	public static int Count (string what) {
+		return Engine.Lines.Count (l => l.EndsWith (" " + what));
+	}
+
+	// The time of the ad shown after a game: the interstitial or else the banner.
+	public static float AdShown () {
+		return When (Saw ("ad interstitial shown") ? "ad interstitial shown" : "ad banner shown");
 	}
 
 	// The time of the last line that shows what.

@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -50,14 +49,13 @@ public class TwoPlayerTests {
 			Until ("lamp5 shown");
 			Do ("press " + presser);
 		}
-		Assert.Equal (5, Engine.Lines.Count (l => l.EndsWith (" " + take)));
+		Assert.Equal (5, Count (take));
 		Assert.True (Saw (score + " Image enabled"));
 		float over = Until ("sound winsound");
 		Assert.InRange (over - When (take), 0.99f, 1.04f);
 		Assert.True (Saw (winner + " shown") && Saw (button + " shown") && Saw (loser + " trigger ifdead"));
 		Do ("wait 1.9");
-		string ad = Saw ("ad interstitial shown") ? "ad interstitial shown" : "ad banner shown";
-		Assert.InRange (When (ad) - over, 1.79f, 1.82f);
+		Assert.InRange (AdShown () - over, 1.79f, 1.82f);
 		NoException ();
 	}
 
@@ -79,7 +77,7 @@ public class TwoPlayerTests {
 		Start ("press twoplayers", "wait 0.1", "tap");
 		Until ("lamp5 shown");
 		Do ("press PlayerA", "press retrybutton", "wait 0.1");
-		Assert.Equal (2, Engine.Lines.Count (l => l.EndsWith (" scene 2 loaded")));
+		Assert.Equal (2, Count ("scene 2 loaded"));
 		Assert.False (GameObject.Find ("Bscore").transform.GetChild (1).GetComponent<Image> ().enabled);
 		Do ("press singlebutton");
 		Assert.True (Saw ("scene 1 loaded"));
