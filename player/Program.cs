@@ -33,7 +33,7 @@ public static class Program {
 			Engine.Escape = true;
 			Engine.Frame ();
 		} else if (command == "wait" && float.TryParse (argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
-			for (int i = 0; i < Math.Round (seconds * 60f) && !Engine.Quitted; i++) {
+			for (int i = 0; i < Math.Round (seconds / Engine.FrameTime) && !Engine.Quitted; i++) {
 				Engine.Frame ();
 			}
 		} else if (command == "press") {

@@ -251,7 +251,7 @@ public class gamemanager : MonoBehaviour
 
             player.transform.Translate(Vector3.left * Time.deltaTime * 2f);
 
-            if(Mathf.Abs(player.transform.position.x-nextpos.x)<=0.05){
+            if(player.transform.position.x-nextpos.x<=0.05){
                 player.GetComponent<Animator>().SetTrigger("yesnextpos");
                 intonextlevel=false;              
             }
@@ -261,7 +261,7 @@ public class gamemanager : MonoBehaviour
 
             mycamera.transform.Translate(Vector3.left * Time.deltaTime * 2.05f);
 
-            if(Mathf.Abs(mycamera.transform.position.x-cameranextpos.x)<=0.05){
+            if(mycamera.transform.position.x-cameranextpos.x<=0.05){
 
                 cameraintonextlevel=false;              
             }

@@ -135,9 +135,9 @@ public class twoplayermanager : MonoBehaviour {
 			// PlayClipAtPoint plays on a temporary source, so it does not cut off ColliderSound.
 			AudioSource.PlayClipAtPoint(robsound,this.gameObject.transform.position);
 			ifseatempty = true;
+			enemyscorepicture ();
 			enemyscore++;
 			Invoke ("enemynextlevel",2.0f);
-			enemyscorepicture ();
 		}
 		//A过早
 		if (!ifseatempty && !gamestart) {
@@ -158,9 +158,9 @@ public class twoplayermanager : MonoBehaviour {
 			player.GetComponent<Animator>().SetTrigger("ifgot");
 			AudioSource.PlayClipAtPoint(robsound,this.gameObject.transform.position);
 			ifseatempty = true;
+			playerscorepicture ();
 			playerscore++;
 			Invoke ("playernextlevel",2.0f);
-			playerscorepicture ();
 		}
 		//B过早
 		if (!ifseatempty && !gamestart) {

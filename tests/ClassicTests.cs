@@ -66,6 +66,17 @@ public class ClassicTests {
 	}
 
 	[Fact]
+	public void OnASlowDeviceThePlayerAndTheCameraStopAtTheNextLevel () {
+		Start ("press Classic", "wait 1", "tap");
+		Until ("lamp5 shown");
+		Engine.FrameTime = 0.085f;
+		Do ("tap", "wait 6");
+		Assert.True (Saw ("player trigger yesnextpos"));
+		float levelAt = GameObject.FindGameObjectWithTag ("level").transform.position.x;
+		Assert.InRange (Camera.main.transform.position.x, levelAt - 0.25f, levelAt + 0.25f);
+	}
+
+	[Fact]
 	public void ATapBeforeTheLampLoses () {
 		Start ("press Classic", "wait 1", "tap", "wait 2.1", "tap");
 		Assert.True (Saw ("sound robsound pitch 1.05") && Saw ("player trigger robtodead"));

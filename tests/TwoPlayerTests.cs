@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -31,7 +32,7 @@ public class TwoPlayerTests {
 		Start ("press twoplayers", "wait 0.1", "tap");
 		Until ("lamp5 shown");
 		Do ("press PlayerA", "press PlayerB");
-		Assert.True (Saw ("enemy trigger ifgotA") && Saw ("sound robsound") && Saw ("Bscore1 Image enabled"));
+		Assert.True (Saw ("enemy trigger ifgotA") && Saw ("sound robsound") && Saw ("Bscore0 Image enabled"));
 		Assert.False (Saw ("player trigger ifgot"));
 		float press = When ("enemy trigger ifgotA");
 		Assert.InRange (Until ("enemy trigger win") - press, 1.99f, 2.02f);
@@ -41,8 +42,8 @@ public class TwoPlayerTests {
 	}
 
 	[Theory]
-	[InlineData ("PlayerA", "enemy trigger ifgotA", "Bscore5", "winnerB", "buttonB", "player")]
-	[InlineData ("PlayerB", "player trigger ifgot", "Ascore5", "winnerA", "buttonA", "enemy")]
+	[InlineData ("PlayerA", "enemy trigger ifgotA", "Bscore", "winnerB", "buttonB", "player")]
+	[InlineData ("PlayerB", "player trigger ifgot", "Ascore", "winnerA", "buttonA", "enemy")]
 	public void FiveRoundsWinTheMatch (string presser, string take, string score, string winner, string button, string loser) {
 		Start ("press twoplayers", "wait 0.1", "tap");
 		for (int round = 0; round < 5; round++) {
@@ -50,7 +51,7 @@ public class TwoPlayerTests {
 			Do ("press " + presser);
 		}
 		Assert.Equal (5, Count (take));
-		Assert.True (Saw (score + " Image enabled"));
+		Assert.Equal (new bool[] { true, true, true, true, true, false }, Enumerable.Range (0, 6).Select (i => Saw (score + i + " Image enabled")));
 		float over = Until ("sound winsound");
 		Assert.InRange (over - When (take), 0.99f, 1.04f);
 		Assert.True (Saw (winner + " shown") && Saw (button + " shown") && Saw (loser + " trigger ifdead"));
@@ -78,7 +79,7 @@ public class TwoPlayerTests {
 		Until ("lamp5 shown");
 		Do ("press PlayerA", "press retrybutton", "wait 0.1");
 		Assert.Equal (2, Count ("scene 2 loaded"));
-		Assert.False (GameObject.Find ("Bscore").transform.GetChild (1).GetComponent<Image> ().enabled);
+		Assert.False (GameObject.Find ("Bscore").transform.GetChild (0).GetComponent<Image> ().enabled);
 		Do ("press singlebutton");
 		Assert.True (Saw ("scene 1 loaded"));
 	}

@@ -16,8 +16,10 @@ namespace UnityEngine {
 		public static Action[] Scenes;                          // the scene builders, by index
 		public static bool MouseDown, MouseUp, Escape;          // the input of the next frame
 		public static bool Quitted;
+		public static float FrameTime;                          // how long a frame takes: longer on a slow device
 		public static readonly List<string> Lines = new List<string> ();   // what was printed
-		internal static int frame, sceneToLoad = -1;
+		internal static int sceneToLoad = -1;
+		internal static double time;
 		internal static bool building;
 		internal static string prefsFile;
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
@@ -29,7 +31,8 @@ namespace UnityEngine {
 		public static void Start (string prefsFile) {
 			Engine.prefsFile = prefsFile;
 			PlayerPrefs.Load ();
-			frame = 0;
+			time = 0;
+			FrameTime = 1f / 60f;
 			Quitted = false;
 			Lines.Clear ();
 			Load (0);
@@ -51,7 +54,7 @@ namespace UnityEngine {
 			doomed.Clear ();
 			if (sceneToLoad >= 0) Load (sceneToLoad);
 			MouseDown = MouseUp = Escape = false;
-			frame++;
+			time += FrameTime;
 		}
 
 		// Takes a built object and its children out of the scene, as a prefab that Instantiate copies.
@@ -389,8 +392,8 @@ namespace UnityEngine {
 	}
 
 	public static class Time {
-		public static float deltaTime { get { return 1f / 60f; } }
-		public static float time { get { return Engine.frame / 60f; } }
+		public static float deltaTime { get { return Engine.FrameTime; } }
+		public static float time { get { return (float)Engine.time; } }
 	}
 
 	public enum KeyCode { Escape = 27 }
