@@ -21,7 +21,7 @@ static class Game {
 	// Waits a frame at a time, up to 20 seconds, until what is shown; returns its time.
 	public static float Until (string what) {
 		int from = Engine.Lines.Count;
-		for (int i = 0; i < 1200 && !Engine.Lines.Skip (from).Any (l => l.EndsWith (" " + what)); i++) Do ("wait 0.01");
+		for (float waited = 0f; waited < 20f && !Engine.Lines.Skip (from).Any (l => l.EndsWith (" " + what)); waited += Engine.FrameTime) Engine.Frame ();
 		Assert.True (Saw (what), "never saw " + what);
 		return When (what);
 	}
