@@ -105,16 +105,13 @@ public class gamemanager : MonoBehaviour
           gameId = null;
     #endif
         
-        int getinvalue;
-
         Advertisement.Initialize(gameId, enableTestMode);
 
         count=PlayerPrefs.GetInt("tempcount",1);
     
         if(count!=1){
             Destroy(initlevel);            
-            getinvalue = PlayerPrefs.GetInt("nextlevelnumber",0);
-            Instantiate(levels[getinvalue], new Vector3(-0.1951513f, 0.5766841f, 0f), Quaternion.identity); 
+            Instantiate(levels[PlayerPrefs.GetInt("nextlevelnumber",0)], new Vector3(-0.1951513f, 0.5766841f, 0f), Quaternion.identity); 
         }
 
         GoogleADMob = GameObject.Find("GoogleADMob").GetComponent<GoogleMobileADScript>();
@@ -142,7 +139,7 @@ public class gamemanager : MonoBehaviour
     void initobj(){
         level1=GameObject.FindGameObjectWithTag("level"); 
         
-        levelpos = (Vector2)level1.transform.position;
+        levelpos = level1.transform.position;
         mycamera=GameObject.Find("Camera");
         player=GameObject.Find("player");
         enemy=GameObject.Find("enemy");
@@ -156,7 +153,7 @@ public class gamemanager : MonoBehaviour
         enemy=GameObject.Find("enemy");
         lamp = GameObject.Find("ready");
         level1=GameObject.FindGameObjectWithTag("level"); 
-        levelpos = (Vector2)level1.transform.position;
+        levelpos = level1.transform.position;
     }
     
 	void Update () {	
@@ -358,7 +355,7 @@ public class gamemanager : MonoBehaviour
        
             ifseatempty=true;
        
-            player.transform.position = Vector2.Lerp ((Vector2)player.transform.position, new Vector2(player.transform.position.x-1, player.transform.position.y), Time.deltaTime*90f);
+            player.transform.position = Vector2.Lerp (player.transform.position, new Vector2(player.transform.position.x-1, player.transform.position.y), Time.deltaTime*90f);
 
             Invoke("Deadsound",1.3f);
 
@@ -383,7 +380,7 @@ public class gamemanager : MonoBehaviour
                 Invoke("finishanimplay",3f);
             }
 
-            player.transform.position = Vector2.Lerp ((Vector2)player.transform.position, new Vector2(player.transform.position.x-1, player.transform.position.y), Time.deltaTime*90f);
+            player.transform.position = Vector2.Lerp (player.transform.position, new Vector2(player.transform.position.x-1, player.transform.position.y), Time.deltaTime*90f);
             Destroy(level1,2.2f);
   
             Invoke("lamp5down",2.401f);
@@ -519,7 +516,7 @@ public class gamemanager : MonoBehaviour
         youimage.SetActive(false);
     }
     void playermovement(){
-        player.transform.position = Vector2.Lerp ((Vector2)player.transform.position, new Vector2(player.transform.position.x+1, player.transform.position.y), Time.deltaTime*90f);
+        player.transform.position = Vector2.Lerp (player.transform.position, new Vector2(player.transform.position.x+1, player.transform.position.y), Time.deltaTime*90f);
 
     }
    
