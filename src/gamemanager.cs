@@ -116,9 +116,9 @@ public class gamemanager : MonoBehaviour
 
         GoogleADMob = GameObject.Find("GoogleADMob").GetComponent<GoogleMobileADScript>();
         GoogleADMob.GetBanner().Hide();
-        float  x= Camera.main.ScreenToWorldPoint(new Vector3(0,0,-10)).x;
-        float  y= Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,-10)).x;
-        distance=(int)Mathf.Abs(y-x);
+        float  left= Camera.main.ScreenToWorldPoint(new Vector3(0,0,-10)).x;
+        float  right= Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,-10)).x;
+        distance=(int)Mathf.Abs(right-left);
         Invoke("initobj",0.6f);
 
         taptostarting=GameObject.Find("taptostart");
