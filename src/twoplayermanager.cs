@@ -16,8 +16,8 @@ public class twoplayermanager : MonoBehaviour {
 	public AudioClip robsound;
 	public AudioClip winsound;
 								//场景管理
-	GameObject lamp0;
-	GameObject lamp1;
+	GameObject lamp4;
+	GameObject lamp5;
 	GameObject enemy;
 	GameObject player;
 	GameObject A_score;
@@ -50,10 +50,10 @@ public class twoplayermanager : MonoBehaviour {
 		// The scene must contain an object named GoogleADMob, or this line throws.
 		GoogleADMob = GameObject.Find ("GoogleADMob").GetComponent<GoogleMobileADScript> ();
 		GoogleADMob.GetBanner ().Hide ();
-		lamp0 = GameObject.Find ("lamp4");
-		lamp1 = GameObject.Find ("lamp5");
+		lamp4 = GameObject.Find ("lamp4");
+		lamp5 = GameObject.Find ("lamp5");
 		// Objects are found before being hidden, because GameObject.Find skips inactive objects.
-		lamp1.SetActive (false);
+		lamp5.SetActive (false);
 		enemy = GameObject.Find ("enemy");
 		player = GameObject.Find ("player");
 		winnerA = GameObject.Find ("winnerA");
@@ -100,8 +100,8 @@ public class twoplayermanager : MonoBehaviour {
 				ColliderSound.clip = lightingonsound;//附上声音片段
 				ColliderSound.loop = false;
 				ColliderSound.Play ();
-				lamp1.SetActive (true);
-				lamp0.SetActive (false);
+				lamp5.SetActive (true);
+				lamp4.SetActive (false);
 				// This is the only reset, so the next round counts from zero.
 				starttime = 0;
 				readytolight = false;
@@ -210,8 +210,8 @@ public class twoplayermanager : MonoBehaviour {
 		ifnext = true;
 		enemy.GetComponent<Animator>().SetTrigger("win");
 		playercanstart = false;
-		lamp0.SetActive(true);
-		lamp1.SetActive (false);
+		lamp4.SetActive(true);
+		lamp5.SetActive (false);
 		ifseatempty = false;
 		leftbutton.SetActive(false);
 		rightbutton.SetActive(false);
@@ -223,8 +223,8 @@ public class twoplayermanager : MonoBehaviour {
 		ifnext = true;
 		player.GetComponent<Animator>().SetTrigger("win");
 		playercanstart = false;
-		lamp0.SetActive(true);
-		lamp1.SetActive (false);
+		lamp4.SetActive(true);
+		lamp5.SetActive (false);
 		ifseatempty = false;
 		leftbutton.SetActive(false);
 		rightbutton.SetActive(false);
